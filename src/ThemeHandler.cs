@@ -46,7 +46,7 @@ public class ThemeHandler : MonoBehaviour {
 	void Start () {
 		if (startTheme == null) {
 			Debug.Log ("Doesn't look like you have a theme active. Trying to set one for you.");
-			if (Themes != null) {
+			if (Themes != null && Themes.Count > 0) {
 				this.ChangeTheme (Themes [0]);
 			}
 			else {
