@@ -20,7 +20,7 @@ public class ThemeHandler : MonoBehaviour {
 	}
 	
 
-	public List<ThemeHandler.Theme> Themes;
+	public List<Theme> Themes;
 	public GameObject startTheme;
 	public UIAtlas mAtlas;
 	private Theme curTheme;
@@ -73,7 +73,7 @@ public class ThemeHandler : MonoBehaviour {
 		return this.curTheme;
 	}
 
-	public List<ThemeHandler.Theme> GetAllThemes() {
+	public List<Theme> GetAllThemes() {
 		return this.Themes;
 	}
 
