@@ -79,10 +79,9 @@ public class ThemeHandler : MonoBehaviour {
 
     public void NextTheme()
     {
-        Theme curTheme = this.GetCurTheme();
         // IndexOf gives -1 when there is no current theme, so the cycle starts at 0; with 3
         // themes, index 2 wraps to 0.
-        int index = this.Themes.IndexOf(curTheme) + 1;
+        int index = this.Themes.IndexOf(this.GetCurTheme()) + 1;
         if (index >= this.Themes.Count)
         {
             index = 0;
